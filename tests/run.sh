@@ -15,10 +15,10 @@ do
     sleep 1
 done
 
-# Passes when the last answer holds the text, or with a third argument 1, when it lacks it.
+# Passes when the last answer (or the file in $in) holds the text, or with a third argument 1, when it lacks it.
 check()
 {
-    grep -qF -- "$2" "$tmp/page"
+    grep -sqF -- "$2" "${in:-$tmp/page}"
     if [ $? -eq "${3:-0}" ]
     then
         passed=$((passed + 1))
@@ -54,6 +54,22 @@ check "ErrorEvent shows the error" \
     "<p>The following error occurred:</p>The user is already logged on to the server"
 get ErrorEvent.aspx
 check "a reload clears the error" "error occurred" 1
+
+# ListFile: each upload is saved and listed, the newest selected; an empty file is reported.
+printf 'alpha\n' >"$tmp/run-a.txt"
+printf 'beta\n' >"$tmp/run-b.txt"
+: >"$tmp/run-empty.txt"
+get ListFile.aspx
+post ListFile.aspx -F "filUpload=@$tmp/run-a.txt" -F butUpload=Upload
+post ListFile.aspx -F "filUpload=@$tmp/run-b.txt" -F butUpload=Upload
+check "ListFile lists the first file" '<option value="run-a.txt">run-a.txt</option>'
+check "ListFile selects the newest file" '<option selected="selected" value="run-b.txt">run-b.txt</option>'
+in=$site/run-a.txt check "the first file is saved" alpha
+in=$site/run-b.txt check "the second file is saved" beta
+post ListFile.aspx -F "filUpload=@$tmp/run-empty.txt" -F butUpload=Upload
+check "ListFile reports an empty file" "<p>The file does not exist.</p>"
+check "the list keeps its files" '<option value="run-a.txt">run-a.txt</option>'
+check "the list keeps its files" 'value="run-b.txt">run-b.txt</option>'
 
 echo "$passed passed, $failed failed"
 [ $failed -eq 0 ]

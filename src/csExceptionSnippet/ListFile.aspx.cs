@@ -67,7 +67,7 @@ namespace csExceptionSnippet
             finally
             {
                 // Always reset the File control.
-                filUpload.Value = "";
+                filUpload.Attributes["value"] = "";
             }
         }
 
