@@ -28,10 +28,10 @@ check()
     fi
 }
 
-# GET a page; the answer is in $tmp/page.
+# Fetch a page with the curl arguments given after it, following a redirect; the answer is in $tmp/page.
 get()
 {
-    curl -s -b "$tmp/jar" -c "$tmp/jar" -o "$tmp/page" $url/$1
+    curl -sL -b "$tmp/jar" -c "$tmp/jar" -o "$tmp/page" "${@:2}" $url/$1
 }
 
 # POST back the form of the last answer with the extra fields given, as -F NAME=VALUE.
@@ -44,7 +44,7 @@ post()
     do
         fields+=(-F "$name=$(sed -n "s/.*id=\"$name\" value=\"\([^\"]*\)\".*/\1/p" "$tmp/page")")
     done
-    curl -sL -b "$tmp/jar" -c "$tmp/jar" -o "$tmp/page" "${fields[@]}" "$@" $url/$page
+    get $page "${fields[@]}" "$@"
 }
 
 # ErrorEvent: the button's error is shown once, after the redirect.
