@@ -8,7 +8,7 @@ passed=0
 failed=0
 setsid ./start.sh >"$tmp/start.log" 2>&1 &
 pgid=$!
-trap 'kill -- -$pgid 2>/dev/null; rm -rf "$tmp" $site/run-a.txt $site/run-b.txt $site/run-empty.txt' EXIT
+trap 'kill -- -$pgid 2>/dev/null; rm -rf "$tmp" $site/run-a.txt $site/run-b.txt $site/run-empty.txt $site/run-c.aspx' EXIT
 for i in $(seq 120)
 do
     curl -sf -o /dev/null $url/ErrorEvent.aspx && break
@@ -70,6 +70,11 @@ post ListFile.aspx -F "filUpload=@$tmp/run-empty.txt" -F butUpload=Upload
 check "ListFile reports an empty file" "<p>The file does not exist.</p>"
 check "the list keeps its files" '<option value="run-a.txt">run-a.txt</option>'
 check "the list keeps its files" 'value="run-b.txt">run-b.txt</option>'
+# A page, or a file over one that is there, is refused and not saved.
+post ListFile.aspx -F "filUpload=@$tmp/run-b.txt;filename=run-c.aspx" -F butUpload=Upload
+check "ListFile refuses a page" "<p>The file could not be saved to the server.</p>"
+post ListFile.aspx -F "filUpload=@$tmp/run-b.txt;filename=run-a.txt" -F butUpload=Upload
+in=$site/run-a.txt check "an uploaded file is kept" alpha
 
 echo "$passed passed, $failed failed"
 [ $failed -eq 0 ]

@@ -9,6 +9,9 @@ namespace csExceptionSnippet
         protected System.Web.UI.WebControls.Literal litError;
         protected System.Web.UI.WebControls.Button butUpload;
         protected System.Web.UI.HtmlControls.HtmlInputFile filUpload;
+        // Extensions that the server runs, compiles or reads as its settings.
+        private static readonly string[] serverExtensions = { ".aspx", ".ashx",
+            ".asmx", ".asax", ".ascx", ".master", ".rem", ".soap", ".svc", ".config" };
 
         private void Page_Load(object sender, System.EventArgs e)
         {
@@ -33,6 +36,13 @@ namespace csExceptionSnippet
                 // Throw exception if user didn't pass a file.
                 if (filUpload.PostedFile.ContentLength == 0)
                     throw new FileNotFoundException();
+                // Throw exception if the server would run the file or
+                // a file of that name is already in the wwwroot.
+                if (Array.IndexOf(serverExtensions,
+                        Path.GetExtension(filename).ToLowerInvariant()) >= 0 ||
+                    File.Exists(Request.MapPath(Request.ApplicationPath) +
+                        "\\" + filename))
+                    throw new IOException();
                 // Save the file to the server. This operation
                 // requires write access to the wwwroot.
                 filUpload.PostedFile.SaveAs(
