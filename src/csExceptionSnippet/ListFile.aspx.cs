@@ -36,18 +36,17 @@ namespace csExceptionSnippet
                 // Throw exception if user didn't pass a file.
                 if (filUpload.PostedFile.ContentLength == 0)
                     throw new FileNotFoundException();
+                string path = Request.MapPath(Request.ApplicationPath) +
+                    "\\" + filename;
                 // Throw exception if the server would run the file or
                 // a file of that name is already in the wwwroot.
                 if (Array.IndexOf(serverExtensions,
                         Path.GetExtension(filename).ToLowerInvariant()) >= 0 ||
-                    File.Exists(Request.MapPath(Request.ApplicationPath) +
-                        "\\" + filename))
+                    File.Exists(path))
                     throw new IOException();
                 // Save the file to the server. This operation
                 // requires write access to the wwwroot.
-                filUpload.PostedFile.SaveAs(
-                    Request.MapPath(Request.ApplicationPath) +
-                    "\\" + filename);
+                filUpload.PostedFile.SaveAs(path);
                 lstFiles.Items.Add(filename);
                 // Select the most recent item.
                 lstFiles.SelectedIndex = lstFiles.Items.Count - 1;
